@@ -9,6 +9,9 @@ using Xunit;
 /// <summary>Each test starts on an empty engine with the game's build list and nothing saved.</summary>
 public abstract class GameTest
 {
+	protected const string Coins = "tijr2rjnfnd2dnfj8j2ufwnf79hfn9nf9hfwf", Stars = "54dadsfwe_i2f358__2564623rwrwinnrewr3686__hgfbbdfgb";
+	protected const string Progress = "refegeighhdajdn5452hidih___4623487djshwinndsdsd3627";
+	protected const string Bought1 = "sqwdqwdn75s8sfwfwefd4m8m7976aaqqqqrmmss5tertert", Bought2 = "wdqwrdwqdqytxdfkcjwzryeqwqeqevd865827rgtedtufh";
 	protected GameTest ()
 	{
 		Engine.Reset ();
@@ -35,6 +38,16 @@ public abstract class GameTest
 		return o;
 	}
 
+	/// <summary>The script on its own object, each public GameObject field wired to an object of its own.</summary>
+	protected static T Add<T> (string tag = "Untagged") where T : MonoBehaviour, new()
+	{
+		T script = Make (typeof(T).Name, tag).AddComponent<T> ();
+		foreach (System.Reflection.FieldInfo field in typeof(T).GetFields ())
+			if (field.FieldType == typeof(GameObject))
+				field.SetValue (script, Make (field.Name));
+		return script;
+	}
+
 	protected static Text Text (string name) { return Make (name).AddComponent<Text> (); }
 
 	/// <summary>Builds the scene's objects when it loads, as its scene file would.</summary>
@@ -57,14 +70,10 @@ public abstract class GameTest
 	protected static PlayerController Ball (int player = 0)
 	{
 		Constants.SELECTED_PLAYER = player;
-		GameObject ball = Make ("Ball", "Player", 1, 2, 3);
-		ball.AddComponent<Rigidbody> ();
-		ball.AddComponent<Renderer> ();
-		PlayerController controller = ball.AddComponent<PlayerController> ();
-		controller.playerShadow = Make ("Shadow");
-		controller.extraChancePopup = Make ("Popup");
-		controller.bloodParticle = Make ("Blood");
-		controller.pauseButton = Make ("PauseButton");
+		PlayerController controller = Add<PlayerController> ("Player");
+		controller.transform.position = new Vector3 (1, 2, 3);
+		controller.gameObject.AddComponent<Rigidbody> ();
+		controller.gameObject.AddComponent<Renderer> ();
 		Engine.Frame ();
 		return controller;
 	}

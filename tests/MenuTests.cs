@@ -8,9 +8,6 @@ using Xunit;
 /// <summary>Start menu, loading screen, level select, board carousel, pause and level title.</summary>
 public class MenuTests : GameTest
 {
-	const string Coins = "tijr2rjnfnd2dnfj8j2ufwnf79hfn9nf9hfwf", Stars = "54dadsfwe_i2f358__2564623rwrwinnrewr3686__hgfbbdfgb";
-	const string Progress = "refegeighhdajdn5452hidih___4623487djshwinndsdsd3627";
-	const string Bought1 = "sqwdqwdn75s8sfwfwefd4m8m7976aaqqqqrmmss5tertert", Bought2 = "wdqwrdwqdqytxdfkcjwzryeqwqeqevd865827rgtedtufh";
 	LoadingScreenManager loading;
 
 	void LoadingScene (LoadSceneMode mode)
@@ -170,13 +167,11 @@ public class MenuTests : GameTest
 		LevelSelectSlider slider = null;
 		Open ("3_LevelSelect", () => {
 			Make ("Camera", "MainCamera", 0, 0, -10).AddComponent<Camera> ();
-			slider = Make ("Slider").AddComponent<LevelSelectSlider> ();
+			slider = Add<LevelSelectSlider> ();
 			slider.levelBoards = new[] { Make ("Board0"), Make ("Board1"), Make ("Board2") };
-			slider.leftArrow = Make ("Left", "Untagged", 100, 500);
-			slider.rightArrow = Make ("Right", "Untagged", 1800, 500);
+			slider.leftArrow.transform.position = new Vector3 (100, 500, 0);
+			slider.rightArrow.transform.position = new Vector3 (1800, 500, 0);
 			slider.leftArrow.transform.localScale = slider.rightArrow.transform.localScale = new Vector3 (100, 100, 1);
-			slider.confirmationBox = Make ("Confirm");
-			slider.levelLockPanel = Make ("LockPanel");
 			slider.totalStarText = Text ("TotalStars");
 			slider.starsByLevelBoard = Text ("BoardStars");
 			slider.unlockCoinText = Text ("UnlockCoins");
@@ -249,12 +244,10 @@ public class MenuTests : GameTest
 	[Fact]
 	public void PauseStopsTimeAndItsButtonsGoOn ()
 	{
-		GameObject menu = Make ("PauseMenu");
+		PauseMenuController pause = Add<PauseMenuController> ();
+		LevelLoaderScript button = pause.levelLoader.AddComponent<LevelLoaderScript> ();
+		GameObject menu = button.pause = pause.gameObject;
 		menu.SetActive (false);
-		PauseMenuController pause = menu.AddComponent<PauseMenuController> ();
-		LevelLoaderScript button = Make ("PauseButton").AddComponent<LevelLoaderScript> ();
-		button.pause = menu;
-		pause.levelLoader = button.gameObject;
 		Engine.Frame ();
 		Input.SetKey (KeyCode.Escape, true);
 		Engine.Frame ();

@@ -22,7 +22,7 @@ public class PlayTests : GameTest
 	{
 		SystemInfo.deviceType = DeviceType.Handheld;
 		PlayerController ball = Ball ();
-		PauseMenuController pause = Make ("Pause").AddComponent<PauseMenuController> ();
+		PauseMenuController pause = Add<PauseMenuController> ();
 		Input.acceleration = new Vector3 (0.5f, 0, -0.866f);
 		Engine.Frame ();
 		Assert.Equal (0, ball.playerRigidBody.velocity.x);
@@ -84,89 +84,55 @@ public class PlayTests : GameTest
 		Near (-0.5f, medium.transform.position.x);
 		Near (-0.6f, small.transform.position.x);
 
-		GameObject ball = Make ("Ball", "Player");
-		foreach (MonoBehaviour hazard in new MonoBehaviour[] { bomb, wheel, medium, small })
-			Engine.Touch (ball, hazard.gameObject);
+		MonoBehaviour[] touched = { bomb, wheel, medium, small };
+		foreach (MonoBehaviour hazard in touched)
+			Engine.Touch (Make ("Ball", "Player"), hazard.gameObject);
+		string stopped = string.Join (" ", Array.ConvertAll (touched, h => h.transform.position));
 		Engine.Frame (25);
-		Near (3.25f, bomb.transform.position.x);
-		Near (2.8f, wheel.transform.position.z);
-		Near (-0.5f, medium.transform.position.x);
-		Near (-0.6f, small.transform.position.x);
+		Assert.Equal (stopped, string.Join (" ", Array.ConvertAll (touched, h => h.transform.position)));
 		Assert.NotEqual (-2.5f, bombOnZ.transform.position.z);
-	}
-
-	/// <summary>Runs the trap and gives the farthest the first piece went and where it ended.</summary>
-	static float[] Swing (Func<float> first, int frames)
-	{
-		float start = first (), farthest = 0;
-		for (int frame = 0; frame < frames; frame++) {
-			Engine.Frame ();
-			farthest = Math.Max (farthest, first () - start);
-		}
-		return new[] { farthest, first () - start };
 	}
 
 	[Fact]
 	public void OscillatingTrapsTurnAtTheirDistanceAndComeBack ()
 	{
-		HorizontalPushersController pushers = Make ("Pushers").AddComponent<HorizontalPushersController> ();
-		pushers.spikeUpOne = Make ("1");
-		pushers.spikeUpTwo = Make ("2");
-		pushers.spikeUpThree = Make ("3");
-		// 32 steps of 0.035 out, 56 of 0.020 back.
-		Assert.Equal (new[] { 1.12f, 0 }, Swing (() => pushers.spikeUpOne.transform.position.x, 90), new Tolerance ());
-		Near (0, pushers.spikeUpThree.transform.position.x + pushers.spikeUpTwo.transform.position.x);
+		HorizontalPushersController pushers = Add<HorizontalPushersController> ();
+		// 32 steps of 0.035 out, a turn, 56 of 0.020 back.
+		Engine.Frame (33);
+		Near (1.12f, pushers.spikeUpTwo.transform.position.x);
+		Near (-1.12f, pushers.spikeUpThree.transform.position.x);
+		Engine.Frame (57);
+		Near (0, pushers.spikeUpOne.transform.position.x);
 
-		HorizontalSpikeCrunchController crunch = Make ("Crunch").AddComponent<HorizontalSpikeCrunchController> ();
-		crunch.spikeLeftOne = Make ("1");
-		crunch.spikeLeftTwo = Make ("2");
-		crunch.spikeRightOne = Make ("3");
-		crunch.spikeRightTwo = Make ("4");
+		HorizontalSpikeCrunchController crunch = Add<HorizontalSpikeCrunchController> ();
 		Engine.Frame (27);
 		Near (0.91f, crunch.spikeLeftOne.transform.position.x);
 		Near (-0.91f, crunch.spikeLeftTwo.transform.position.x);
 		Near (-0.91f, crunch.spikeRightOne.transform.position.x);
 		Near (0.91f, crunch.spikeRightTwo.transform.position.x);
 
-		LaserMover lasers = Make ("Lasers").AddComponent<LaserMover> ();
-		lasers.LaserOne = Make ("1");
-		lasers.LaserTwo = Make ("2");
-		lasers.LaserThree = Make ("3");
-		lasers.LaserFour = Make ("4");
-		Assert.Equal (new[] { 1.74f, 0 }, Swing (() => lasers.LaserOne.transform.position.x, 60), new Tolerance ());
-		Near (0, lasers.LaserFour.transform.position.x);
+		LaserMover lasers = Add<LaserMover> ();
+		Engine.Frame (30);
+		Near (1.74f, lasers.LaserTwo.transform.position.x);
+		Near (-1.74f, lasers.LaserFour.transform.position.x);
+		Engine.Frame (30);
+		Near (0, lasers.LaserOne.transform.position.x);
 
-		LaserVerticalMover vertical = Make ("Vertical").AddComponent<LaserVerticalMover> ();
-		vertical.LaserOne = Make ("1");
-		vertical.LaserTwo = Make ("2");
-		vertical.LaserThree = Make ("3");
-		vertical.LaserFour = Make ("4");
-		vertical.LaserFive = Make ("5");
-		vertical.LaserSix = Make ("6");
+		LaserVerticalMover vertical = Add<LaserVerticalMover> ();
 		Engine.Frame (30);
 		Near (1.74f, vertical.LaserThree.transform.position.z);
 		Near (-1.74f, vertical.LaserSix.transform.position.z);
 		Assert.Equal (0, vertical.LaserOne.transform.position.x);
 	}
 
-	class Tolerance : System.Collections.Generic.IEqualityComparer<float>
-	{
-		public bool Equals (float a, float b) { return Math.Abs (a - b) < 1e-3; }
-		public int GetHashCode (float f) { return 0; }
-	}
-
 	[Fact]
 	public void SpinnersRotateAtTheirRates ()
 	{
-		LaserRotator laser = Make ("Laser").AddComponent<LaserRotator> ();
-		laser.laserBase = Make ("Base");
-		LaserRotator anticlockwise = Make ("Laser").AddComponent<LaserRotator> ();
-		anticlockwise.laserBase = Make ("Base");
+		LaserRotator laser = Add<LaserRotator> ();
+		LaserRotator anticlockwise = Add<LaserRotator> ();
 		anticlockwise.isRotatingAntiClockwise = true;
-		KeyRotator key = Make ("Key").AddComponent<KeyRotator> ();
-		key.keyParticle = Make ("Particle");
-		WheelController wheel = Make ("Wheel").AddComponent<WheelController> ();
-		wheel.BreakablePlayer = Make ("Pieces");
+		KeyRotator key = Add<KeyRotator> ();
+		WheelController wheel = Add<WheelController> ();
 		Engine.Frame (10);
 		// 0.2 s: 18 degrees for the laser, 36 for the key, 72 back for the wheel.
 		Near (18, laser.transform.eulerAngles.z);
@@ -181,9 +147,7 @@ public class PlayTests : GameTest
 	public void ContactBreaksTheBall ()
 	{
 		GameObject ball = Make ("Ball", "Player");
-		WheelController wheel = Make ("Wheel").AddComponent<WheelController> ();
-		wheel.BreakablePlayer = Make ("Pieces");
-		wheel.PlayerShadow = Make ("Shadow");
+		WheelController wheel = Add<WheelController> ();
 		Engine.Frame ();
 		Engine.Touch (ball, wheel.gameObject);
 		Assert.False (ball.activeSelf || wheel.PlayerShadow.activeSelf || wheel.gameObject.activeSelf);
@@ -192,10 +156,7 @@ public class PlayTests : GameTest
 		Assert.False (wheel.BreakablePlayer.activeSelf);
 
 		ball.SetActive (true);
-		MovingBombController bomb = Make ("Bomb").AddComponent<MovingBombController> ();
-		bomb.Flame = Make ("Flame");
-		bomb.Player = Make ("Pieces");
-		bomb.PlayerShadow = Make ("Shadow");
+		MovingBombController bomb = Add<MovingBombController> ();
 		Engine.Frame ();
 		Assert.False (bomb.Flame.activeSelf || bomb.Player.activeSelf);
 		Engine.Touch (ball, bomb.gameObject);
@@ -227,9 +188,8 @@ public class PlayTests : GameTest
 	public void ObstacleBreaksOnlyAboveSpeed19 ()
 	{
 		GameObject ball = Make ("Ball", "Player");
-		Obstacle_Controller obstacle = Make ("Crate").AddComponent<Obstacle_Controller> ();
+		Obstacle_Controller obstacle = Add<Obstacle_Controller> ();
 		obstacle.rb = ball.AddComponent<Rigidbody> ();
-		obstacle.Obstacle = Make ("Pieces");
 		Engine.Frame ();
 		obstacle.rb.velocity = new Vector3 (19, 0, 0);
 		Engine.Touch (ball, obstacle.gameObject);
@@ -247,10 +207,8 @@ public class PlayTests : GameTest
 	public void KeysSetTheirFlagsByTag ()
 	{
 		PlayerController ball = Ball ();
-		KeyRotator first = Make ("Key", "Key").AddComponent<KeyRotator> ();
-		first.keyParticle = Make ("Particle");
-		KeyRotator second = Make ("Key2", "Key2").AddComponent<KeyRotator> ();
-		second.keyParticle = Make ("Particle");
+		KeyRotator first = Add<KeyRotator> ("Key");
+		KeyRotator second = Add<KeyRotator> ("Key2");
 		Engine.Frame ();
 		Assert.False (first.keyParticle.activeSelf);
 		Engine.Touch (ball.gameObject, first.gameObject);
@@ -265,7 +223,7 @@ public class PlayTests : GameTest
 	public void MagicDoorMovesTheBallAndStopsSteeringForASecond ()
 	{
 		PlayerController ball = Ball ();
-		MagicDoorController door = Make ("Door").AddComponent<MagicDoorController> ();
+		MagicDoorController door = Add<MagicDoorController> ();
 		door.player = ball.gameObject;
 		door.secondDoor = Make ("Door2", "Untagged", 5, 1, 20);
 		door.cam = Make ("Camera", "Untagged", 7, 8, 9).AddComponent<Camera> ();
@@ -291,10 +249,7 @@ public class PlayTests : GameTest
 	{
 		Screen.width = width;
 		Screen.height = height;
-		UICameraController fit = Make ("Fit").AddComponent<UICameraController> ();
-		fit.mainCamera = Make ("Camera");
-		fit.bgCloth = Make ("Cloth");
-		fit.background = Make ("Background");
+		UICameraController fit = Add<UICameraController> ();
 		fit.bgCloth.transform.localScale = fit.background.transform.localScale = new Vector3 (5, 6, 7);
 		Engine.Frame ();
 		Assert.Equal (new Vector3 (0, cameraY, cameraZ).ToString (), fit.mainCamera.transform.position.ToString ());

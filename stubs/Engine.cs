@@ -65,9 +65,11 @@ namespace UnityEngine
 					}
 				if (Time.timeScale > 0) {
 					Send ("FixedUpdate");
-					foreach (GameObject o in objects.ToArray ())
-						if (o.activeSelf && o.GetComponent<Rigidbody> () != null)
-							o.transform.position += o.GetComponent<Rigidbody> ().velocity * Time.fixedDeltaTime;
+					foreach (GameObject o in objects.ToArray ()) {
+						Rigidbody body = o.GetComponent<Rigidbody> ();
+						if (o.activeSelf && body != null)
+							o.transform.position += body.velocity * Time.fixedDeltaTime;
+					}
 				}
 				Send ("Update");
 				foreach (Invocation invocation in invokes.ToArray ())

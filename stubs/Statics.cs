@@ -106,10 +106,14 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		/// <summary>True in the frame whose mouse-up lies inside the rect; GUI y counts from the top.</summary>
+		/// <summary>True in the frame whose mouse-up lies inside the rect, for the first button that holds it,
+		/// which uses the click; GUI y counts from the top.</summary>
 		public static bool Button (Rect position, Texture image, GUIStyle style)
 		{
-			return Engine.mouseUp && position.Contains (new Vector3 (Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0));
+			bool clicked = Engine.mouseUp && position.Contains (new Vector3 (Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0));
+			if (clicked)
+				Engine.mouseUp = false;
+			return clicked;
 		}
 	}
 

@@ -24,6 +24,7 @@ public abstract class GameTest
 		SystemInfo.deviceType = DeviceType.Desktop;
 		Screen.width = 1920;
 		Screen.height = 1080;
+		Screen.sleepTimeout = 0;
 		Constants.SELECTED_PLAYER = 0;
 		Constants.SENSITIVITY_MULTIPLIER = 0.9f;
 	}

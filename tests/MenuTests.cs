@@ -33,9 +33,9 @@ public class MenuTests : GameTest
 		Open ("2_StartMenu", () => Make ("Menu").AddComponent<MenuController> ().menuScreen = Make ("Screen").AddComponent<GUITexture> ());
 		StringWriter log = new StringWriter ();
 		Console.SetOut (log);
-		foreach (float x in new[] { 0.1f, 0.25f, 0.75f, 0.95f })
+		foreach (float x in new[] { 0.1f, 0.25f, 0.75f, 0.9f, 0.95f })
 			Click (x * 1920, (x == 0.1f ? 0.9f : 0.1f) * 1080);
-		Assert.Equal ("Touch for Help\nTouch to Share on FB\nTouch to See Credits\n", log.ToString ().Replace ("\r", ""));
+		Assert.Equal ("Touch for Help\nTouch to Share on FB\nTouch to Share on FB\nTouch to See Credits\n", log.ToString ().Replace ("\r", ""));
 		Assert.Equal ("2_StartMenu", Active);
 		Click (960, 540);
 		Assert.Equal ("Loading", Active);

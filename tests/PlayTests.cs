@@ -9,6 +9,7 @@ public class PlayTests : GameTest
 	public void ArrowAxesPushTheBallAndTheShadowFollows ()
 	{
 		PlayerController ball = Ball ();
+		Assert.Equal (SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		Input.SetAxis ("Horizontal", 1);
 		Engine.Frame ();
 		// 2000 x 0.9 x 0.02 s of force, a 0.02 s step.

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 static class Program
 {
-	static GameObject ball, jumper, key, goal;
+	static GameObject ball, key, goal;
 	static Text title;
 	static LevelCompletedController completed;
 
@@ -46,8 +46,6 @@ static class Program
 			if (ball.activeSelf && ball.transform.position.x >= goal.transform.position.x) {
 				Console.WriteLine ("The ball reaches the goal");
 				Engine.Touch (ball, goal);
-				ball.SetActive (false);
-				jumper.SetActive (true);
 			}
 		}
 		Engine.Frame ();
@@ -174,8 +172,11 @@ static class Program
 		key = Make ("Key", 6, 0.5f, "Key", true);
 		key.AddComponent<KeyRotator> ().keyParticle = Make ("KeyParticle");
 		goal = Make ("Goal", 15, 0.5f, "Goal", true);
-		jumper = Hidden ("GoalBall");
+		GameObject jumper = Hidden ("GoalBall");
 		jumper.transform.position = goal.transform.position;
 		jumper.AddComponent<PlayerJumper> ().particle = Hidden ("GoalParticle");
+		GoalController goalController = goal.AddComponent<GoalController> ();
+		goalController.player = jumper;
+		goalController.playerShadow = player.playerShadow;
 	}
 }

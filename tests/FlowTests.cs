@@ -92,22 +92,25 @@ public class FlowTests : GameTest
 	[Fact]
 	public void ReachingTheGoalSavesTheResultsTwoSecondsLater ()
 	{
-		GameObject jumper = null;
+		GoalController goal = null;
 		KeyRotator key = null;
 		Open ("Level3", () => {
 			Make ("Level").AddComponent<CustomController> ();
 			key = Add<KeyRotator> ("Key");
-			jumper = Add<PlayerJumper> ().gameObject;
-			jumper.SetActive (false);
+			goal = Add<GoalController> ();
+			goal.player = Add<PlayerJumper> ().gameObject;
+			goal.player.SetActive (false);
 		});
 		Constants.IS_SECOND_KEY_COLLECTED = false;
 		PlayerPrefs.SetInt (Stars, 5);
 		Engine.Frame (100);
-		Engine.Touch (Make ("Ball", "Player"), key.gameObject);
-		jumper.SetActive (true);
+		GameObject ball = Make ("Ball", "Player");
+		Engine.Touch (ball, key.gameObject);
+		Engine.Touch (ball, goal.gameObject);
+		Assert.False (ball.activeSelf || goal.playerShadow.activeSelf);
 		Engine.Frame (20);
-		Assert.True (jumper.GetComponent<PlayerJumper> ().particle.activeSelf);
-		Assert.True (jumper.transform.position.y > 0.1f);
+		Assert.True (goal.player.GetComponent<PlayerJumper> ().particle.activeSelf);
+		Assert.True (goal.player.transform.position.y > 0.1f);
 		Engine.Frame (81);
 		Assert.Equal ("Level3", Active);
 		Engine.Frame ();

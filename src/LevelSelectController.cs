@@ -27,8 +27,8 @@ public class LevelSelectController : MonoBehaviour {
 		lastCompletedLevel = SecurePlayerPrefs.GetInt ("refegeighhdajdn5452hidih___4623487djshwinndsdsd3627");
 		loopVariable = 0;
 		// Unlocks every index up to and including the last completed one, so one level past the
-		// player's progress is always open.
-		while (loopVariable <= lastCompletedLevel) {
+		// player's progress is always open, up to the last lock.
+		while (loopVariable <= lastCompletedLevel && loopVariable < levelLocks.Length) {
 			levelLocks [loopVariable].SetActive (false);
 			// The levels at index 10 and 20 stay locked below 20 and 45 stars unless their stored
 			// flag is non-zero.

@@ -227,9 +227,9 @@ public class LevelSelectSlider : MonoBehaviour
 			} else {
 				SecurePlayerPrefs.SetInt ("sqwdqwdn75s8sfwfwefd4m8m7976aaqqqqrmmss5tertert", 1);
 				SecurePlayerPrefs.SetInt ("tijr2rjnfnd2dnfj8j2ufwnf79hfn9nf9hfwf", totalCoinsCount - 1000);
-				// Raises progress to 11 only when under 10, so it opens board 1 after reload
+				// Raises progress to 11 only when 10 or under, so it opens board 1 after reload
 				// without lowering further progress.
-				if(SecurePlayerPrefs.GetInt ("refegeighhdajdn5452hidih___4623487djshwinndsdsd3627") < 10) {
+				if(SecurePlayerPrefs.GetInt ("refegeighhdajdn5452hidih___4623487djshwinndsdsd3627") <= 10) {
 					SecurePlayerPrefs.SetInt ("refegeighhdajdn5452hidih___4623487djshwinndsdsd3627", 11);
 				}
 				SceneController.LoadScene (SceneController.GetActiveSceneName());

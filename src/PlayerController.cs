@@ -253,6 +253,7 @@ public class PlayerController : MonoBehaviour
 		if (this.GetComponent<Renderer>().enabled == false) {
 			this.GetComponent<Renderer>().enabled = true;
 		}
+		this.GetComponent<Collider>().enabled = true;
 		extraChancePopup.SetActive (false);
 		if (disableObject != null) {
 			disableObject.SetActive(true);

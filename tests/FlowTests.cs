@@ -78,13 +78,18 @@ public class FlowTests : GameTest
 	}
 
 	[Fact]
-	public void Ball5HasOneExtraLife ()
+	public void Ball5HasOneExtraLifeAndIsTouchedAgainAfterALaser ()
 	{
 		PlayerController ball = Ball (5);
-		Engine.Touch (ball.gameObject, Make ("Bomb", "Bomb"));
+		PlayerLaserController laser = ball.gameObject.AddComponent<PlayerLaserController> ();
+		laser.breakablePlayer = Make ("Pieces");
+		laser.playerShadow = ball.playerShadow;
+		GameObject beam = Make ("Laser", "Laser");
+		Engine.Frame ();
+		Engine.Touch (ball.gameObject, beam);
 		Engine.Frame (101);
 		ball.OnClickYesForExtraChancePopup ();
-		Engine.Touch (ball.gameObject, Make ("Bomb", "Bomb"));
+		Engine.Touch (ball.gameObject, beam);
 		Engine.Frame (101);
 		Assert.Equal ("4_GameOver", Active);
 	}

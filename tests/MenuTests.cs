@@ -136,6 +136,7 @@ public class MenuTests : GameTest
 	[InlineData (22, 44, null, 20, true)]
 	[InlineData (22, 45, null, 20, false)]
 	[InlineData (22, 44, Bought2, 20, false)]
+	[InlineData (30, 45, null, 29, false)]
 	public void BoardGatesLockTheirFirstLevel (int progress, int stars, string bought, int lockIndex, bool locked)
 	{
 		PlayerPrefs.SetInt (Progress, progress);
@@ -220,7 +221,7 @@ public class MenuTests : GameTest
 		Assert.False (slider.confirmationBox.activeSelf);
 
 		PlayerPrefs.SetInt (Coins, 1000);
-		PlayerPrefs.SetInt (Progress, 5);
+		PlayerPrefs.SetInt (Progress, 10);
 		slider.OnClickUnlockButton ();
 		Assert.Equal (new[] { 0, 1, 11 }, new[] { PlayerPrefs.GetInt (Coins), PlayerPrefs.GetInt (Bought1), PlayerPrefs.GetInt (Progress) });
 		Engine.Frame ();

@@ -39,7 +39,7 @@ public class PlayerController : MonoBehaviour
 		return accelerationMatrix;
 	}
 
-    void Main()
+    void Awake()
     {
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }

@@ -47,7 +47,7 @@ namespace UnityEngine
 			public bool Due { get { return frameCount > resumeAfterFrame && Time.now >= resumeAt - 1e-6; } }
 		}
 
-		/// <summary>Runs frames of 0.02 s: Main then Start, FixedUpdate and rigidbody motion (while time runs), Update,
+		/// <summary>Runs frames of 0.02 s: Awake then Start, FixedUpdate and rigidbody motion (while time runs), Update,
 		/// due invokes and coroutines, LateUpdate, OnGUI, then a pending scene load.</summary>
 		public static void Frame (int count = 1)
 		{
@@ -61,7 +61,7 @@ namespace UnityEngine
 				foreach (MonoBehaviour behaviour in Behaviours ())
 					if (!behaviour.started && behaviour.isActiveAndEnabled) {
 						behaviour.started = true;
-						behaviour.Call ("Main");
+						behaviour.Call ("Awake");
 						behaviour.Call ("Start");
 					}
 				if (Time.timeScale > 0) {

@@ -21,14 +21,13 @@ public class HorizontalSpikeCrunchController : MonoBehaviour
 	bool isMovingUp;
 
 	/// <summary>
-	/// Holds the first left spike's start position even though the name says otherwise; both
-	/// turning points are measured from it.
+	/// Both turning points are measured from the first left spike's start position.
 	/// </summary>
-	Vector3 spikeUpOneSourcePosition;
+	Vector3 spikeLeftOneSourcePosition;
 
 	// Use this for initialization
 	void Start () {
-		spikeUpOneSourcePosition = spikeLeftOne.transform.position;
+		spikeLeftOneSourcePosition = spikeLeftOne.transform.position;
 		isMovingUp = false;
 	}
 	
@@ -38,7 +37,7 @@ public class HorizontalSpikeCrunchController : MonoBehaviour
 		if (isMovingUp) {
 			// Reverses after the first left spike travels 0.90 from its start, about 26 frames at
 			// 0.035.
-			if (spikeLeftOne.transform.position.x >= spikeUpOneSourcePosition.x + 0.90f) {
+			if (spikeLeftOne.transform.position.x >= spikeLeftOneSourcePosition.x + 0.90f) {
 				isMovingUp = false;
 			} else {
 				spikeLeftOne.transform.position = new Vector3(spikeLeftOne.transform.position.x + movingUpSpeed,
@@ -58,7 +57,7 @@ public class HorizontalSpikeCrunchController : MonoBehaviour
 		} else {
 			// Only the first left spike is checked; the others stay in step because every spike
 			// moves the same distance each frame.
-			if (spikeLeftOne.transform.position.x <= spikeUpOneSourcePosition.x) {
+			if (spikeLeftOne.transform.position.x <= spikeLeftOneSourcePosition.x) {
 				isMovingUp = true;
 			} else {
 				spikeLeftOne.transform.position = new Vector3(spikeLeftOne.transform.position.x - movingDownSpeed,

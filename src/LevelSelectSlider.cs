@@ -22,7 +22,7 @@ public class LevelSelectSlider : MonoBehaviour
 	/// <summary>
 	/// Index of the board now centered.
 	/// </summary>
-	int leftArrowCount;
+	int centeredBoardIndex;
 	int totalStarCount;
 	bool isLeftKeyPressed;
 	bool isRightKeyPressed;
@@ -55,25 +55,25 @@ public class LevelSelectSlider : MonoBehaviour
 	{
 		Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 		if (isLeftKeyPressed) {
-			if (leftArrowCount == 0) {
+			if (centeredBoardIndex == 0) {
 				print ("Do Nothing");
 				isLeftKeyPressed = false;
 				isTouchEnabled = true;
 			} else {
 				// Sliding left moves the current and previous boards by 0.5 per frame until the
 				// previous board's x drops below 0.95, then snaps it to 0.87.
-				if (levelBoards [(leftArrowCount - 1)].transform.position.x >= 0.95f) {
+				if (levelBoards [(centeredBoardIndex - 1)].transform.position.x >= 0.95f) {
 					
-					levelBoards [(leftArrowCount - 1)].transform.position = new Vector3 (levelBoards [(leftArrowCount - 1)].transform.position.x - 0.5f,
+					levelBoards [(centeredBoardIndex - 1)].transform.position = new Vector3 (levelBoards [(centeredBoardIndex - 1)].transform.position.x - 0.5f,
 						y_position, z_position);
 
-					levelBoards [leftArrowCount].transform.position = new Vector3 (levelBoards [leftArrowCount].transform.position.x - 0.5f,
+					levelBoards [centeredBoardIndex].transform.position = new Vector3 (levelBoards [centeredBoardIndex].transform.position.x - 0.5f,
 						y_position, z_position);
 				} else {
 					// The index changes only when the slide ends, so star and lock text show the
 					// new board only then.
-					leftArrowCount = leftArrowCount - 1;
-					levelBoards [leftArrowCount].transform.position = new Vector3 (0.87f, y_position, z_position);
+					centeredBoardIndex = centeredBoardIndex - 1;
+					levelBoards [centeredBoardIndex].transform.position = new Vector3 (0.87f, y_position, z_position);
 					isLeftKeyPressed = false;
 					isTouchEnabled = true;
 				}
@@ -81,23 +81,23 @@ public class LevelSelectSlider : MonoBehaviour
 			}
 		} else if (isRightKeyPressed) {
 			// On the last board a right tap does nothing and just re-enables touch.
-			if (leftArrowCount == levelBoards.Length - 1) {
+			if (centeredBoardIndex == levelBoards.Length - 1) {
 				print ("Do Nothing");
 				isRightKeyPressed = false;
 				isTouchEnabled = true;
 			} else {
 				// Mirrors the left slide: both boards move +0.5 per frame until the next board
 				// passes 0.8, then it snaps to 0.87.
-				if (levelBoards [(leftArrowCount + 1)].transform.position.x <= 0.8f) {
+				if (levelBoards [(centeredBoardIndex + 1)].transform.position.x <= 0.8f) {
 				
-					levelBoards [(leftArrowCount)].transform.position = new Vector3 (levelBoards [(leftArrowCount)].transform.position.x + 0.5f,
+					levelBoards [(centeredBoardIndex)].transform.position = new Vector3 (levelBoards [(centeredBoardIndex)].transform.position.x + 0.5f,
 						y_position, z_position);
 
-					levelBoards [(leftArrowCount + 1)].transform.position = new Vector3 (levelBoards [(leftArrowCount + 1)].transform.position.x + 0.5f,
+					levelBoards [(centeredBoardIndex + 1)].transform.position = new Vector3 (levelBoards [(centeredBoardIndex + 1)].transform.position.x + 0.5f,
 						y_position, z_position);
 				} else {
-					leftArrowCount = leftArrowCount + 1;
-					levelBoards [(leftArrowCount)].transform.position = new Vector3 (0.87f, y_position, z_position);
+					centeredBoardIndex = centeredBoardIndex + 1;
+					levelBoards [(centeredBoardIndex)].transform.position = new Vector3 (0.87f, y_position, z_position);
 					isRightKeyPressed = false;
 					isTouchEnabled = true;
 				}
@@ -130,7 +130,7 @@ public class LevelSelectSlider : MonoBehaviour
 	void UpdateTotalStarText()
 	{
 		string starText = totalStarCount.ToString ();
-		if (leftArrowCount == 1) {
+		if (centeredBoardIndex == 1) {
 			if(totalStarCount < 20) {
 				if (SecurePlayerPrefs.GetInt ("sqwdqwdn75s8sfwfwefd4m8m7976aaqqqqrmmss5tertert") == 0) {
 					levelLockPanel.SetActive (true);
@@ -146,7 +146,7 @@ public class LevelSelectSlider : MonoBehaviour
 			}	
 			
 		}
-		else if (leftArrowCount == 2) {
+		else if (centeredBoardIndex == 2) {
 			if (totalStarCount < 45) {
 				if (SecurePlayerPrefs.GetInt ("wdqwrdwqdqytxdfkcjwzryeqwqeqevd865827rgtedtufh") == 0) {
 					levelLockPanel.SetActive (true);
@@ -179,7 +179,7 @@ public class LevelSelectSlider : MonoBehaviour
 				x_position = -3.13f;
 			} else {
 				x_position = 0.87f;
-				leftArrowCount = i;
+				centeredBoardIndex = i;
 				UpdateTotalStarText ();
 			}
 			levelBoards [i].transform.position = new Vector3 (x_position, y_position, z_position);
@@ -209,7 +209,7 @@ public class LevelSelectSlider : MonoBehaviour
 	{
 		int totalCoinsCount = Constants.GetTotalCoins ();
 		// Any board other than 2 is charged the 1000-coin price.
-		if (leftArrowCount == 2) {
+		if (centeredBoardIndex == 2) {
 			if (totalCoinsCount < 5000) {
 				confirmationBox.SetActive (true);
 			} else {

@@ -31,11 +31,11 @@ public class LoadingScreenManager : MonoBehaviour
 
 	public static string sceneToLoad;
 
-	public static void LoadScene(string levelNum)
+	public static void LoadScene(string sceneName)
 	{
 		Application.backgroundLoadingPriority = ThreadPriority.High;
 		// Static so the value survives the switch to the loading scene, where Start reads it.
-		LoadingScreenManager.sceneToLoad = levelNum;
+		LoadingScreenManager.sceneToLoad = sceneName;
 		SceneManager.LoadScene(loadingSceneIndex);
 	}
 
@@ -45,12 +45,12 @@ public class LoadingScreenManager : MonoBehaviour
 		StartCoroutine(LoadAsync(LoadingScreenManager.sceneToLoad));
 	}
 
-	private IEnumerator LoadAsync(string levelNum)
+	private IEnumerator LoadAsync(string sceneName)
 	{
 		ShowLoadingVisuals();
 		// One frame passes so the loading text is drawn before the async load begins.
 		yield return null;
-		StartOperation(levelNum);
+		StartOperation(sceneName);
 		float lastProgress = 0f;
 		while (!DoneLoading())
 		{
@@ -77,10 +77,10 @@ public class LoadingScreenManager : MonoBehaviour
 		operation.allowSceneActivation = true;
 	}
 
-	private void StartOperation(string levelNum)
+	private void StartOperation(string sceneName)
 	{
 		Application.backgroundLoadingPriority = loadThreadPriority;
-		operation = SceneManager.LoadSceneAsync(levelNum, loadSceneMode);
+		operation = SceneManager.LoadSceneAsync(sceneName, loadSceneMode);
 		if (loadSceneMode == LoadSceneMode.Single)
 		{
 			operation.allowSceneActivation = false;

@@ -35,8 +35,7 @@ public class PlayerController : MonoBehaviour
 	{
 		// Before any calibration the matrix is all zero, so this returns zero and tilt has no
 		// effect.
-		Vector3 accelerationMatrix = calibrationMatrix.MultiplyVector(accelerator);
-		return accelerationMatrix;
+		return calibrationMatrix.MultiplyVector(accelerator);
 	}
 
     void Awake()

@@ -19,29 +19,29 @@ public class LevelSelectController : MonoBehaviour {
 	Texture starTwoTexture;
 	Texture starThreeTexture;
 	int lastCompletedLevel;
-	int loopVariable;
+	int levelIndex;
 	// Use this for initialization
 	void Start () {
 		AdmobLib.LoadBannerAd ();
 		totalStarCount = SecurePlayerPrefs.GetInt("54dadsfwe_i2f358__2564623rwrwinnrewr3686__hgfbbdfgb");
 		lastCompletedLevel = SecurePlayerPrefs.GetInt ("refegeighhdajdn5452hidih___4623487djshwinndsdsd3627");
-		loopVariable = 0;
+		levelIndex = 0;
 		// Unlocks every index up to and including the last completed one, so one level past the
 		// player's progress is always open, up to the last lock.
-		while (loopVariable <= lastCompletedLevel && loopVariable < levelLocks.Length) {
-			levelLocks [loopVariable].SetActive (false);
+		while (levelIndex <= lastCompletedLevel && levelIndex < levelLocks.Length) {
+			levelLocks [levelIndex].SetActive (false);
 			// The levels at index 10 and 20 stay locked below 20 and 45 stars unless their stored
 			// flag is non-zero.
-			if (loopVariable == 10 && totalStarCount < 20) {
+			if (levelIndex == 10 && totalStarCount < 20) {
 				if (SecurePlayerPrefs.GetInt ("sqwdqwdn75s8sfwfwefd4m8m7976aaqqqqrmmss5tertert") == 0) {
-					levelLocks [loopVariable].SetActive (true);
+					levelLocks [levelIndex].SetActive (true);
 				}
-			} else if (loopVariable == 20 && totalStarCount < 45) {
+			} else if (levelIndex == 20 && totalStarCount < 45) {
 				if (SecurePlayerPrefs.GetInt ("wdqwrdwqdqytxdfkcjwzryeqwqeqevd865827rgtedtufh") == 0) {
-					levelLocks [loopVariable].SetActive (true);
+					levelLocks [levelIndex].SetActive (true);
 				}
 			}
-			loopVariable++;
+			levelIndex++;
 		}
 		if (!PlayerPrefs.HasKey("Level"+ 1 + "_687bfouh80hnfdqbdhvfjwbgbr39rnnnf__neqofn545445"))
 		{

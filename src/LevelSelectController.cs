@@ -105,7 +105,7 @@ public class LevelSelectController : MonoBehaviour {
 			{
 				foreach(GameObject nameLevel in levelNumberArray)
 				{
-					if("" +nameLevel.name == "" + hit.transform.name)
+					if(nameLevel.name == hit.transform.name)
 					{
 						AudioSource.PlayClipAtPoint(ButtonClick,transform.position);
 						// The tapped object's name is the level number, so "5" loads "Level5".
